@@ -119,9 +119,9 @@ namespace UnityEngine
 
     /// <summary>
     /// Stand-in only: the engine's player loop, run by the program that hosts the scenes. A frame
-    /// advances game time by Time.deltaTime, starts new behaviours, updates the active ones, answers
-    /// the decisions asked for since the last frame, resumes coroutines that are due and then swaps
-    /// scenes if one was loaded.
+    /// advances game time by Time.deltaTime, starts new behaviours, answers the decisions asked for
+    /// since the last frame, resumes coroutines that are due, updates the active behaviours and then
+    /// swaps scenes if one was loaded.
     /// </summary>
     public static class Engine
     {
@@ -140,10 +140,6 @@ namespace UnityEngine
                     behaviour.Call("Start");
                 }
             }
-            foreach (MonoBehaviour behaviour in behaviours.ToList())
-            {
-                if (behaviour.gameObject.activeInHierarchy) behaviour.Call("Update");
-            }
             List<Action> asked = nextFrame;
             nextFrame = new List<Action>();
             asked.ForEach(answer => answer());
@@ -151,6 +147,10 @@ namespace UnityEngine
             {
                 coroutines.Remove(due);
                 Resume(due.routine);
+            }
+            foreach (MonoBehaviour behaviour in behaviours.ToList())
+            {
+                if (behaviour.gameObject.activeInHierarchy) behaviour.Call("Update");
             }
             Input.keysDown.Clear();
             SceneManagement.SceneManager.SwapIfLoaded();
