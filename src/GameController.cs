@@ -109,6 +109,8 @@ public class GameController : MonoBehaviour {
                 playerHandValue = HandEvaluation(cardContent);
                 opponentHandValue = HandEvaluation(opponentCardContent);
                 updateCurrentHand();
+                if (opponentCardContent.Count == 6) {StartCoroutine(tutorialStateChange(2));} //tutorial stuff
+                if (opponentCardContent.Count == 7) {StartCoroutine(tutorialStateChange(3));}
             }
             CheckOrCallText.text = "Check"; //reset bet button (if turn advanced)
         }

@@ -69,9 +69,10 @@ public class GameTests
     }
 
     [Fact]
-    public void HiramRaisesByTenthsOfHisPileAndThePlayerCalls()
+    public void HiramRaisesByTenthsOfHisPileAndThePlayerCallsToTheTurn()
     {
         Table.StartHand();
+        Table.CheckAndHiramWill(1);
         int hiramPile = Table.Number("HiramPile"), playerPile = Table.Number("PlayerPile");
         Table.CheckAndHiramWill(0, 3);
         int raise = hiramPile / 100 * 30;
@@ -81,7 +82,8 @@ public class GameTests
         Table.Click("CheckOrCall");
         Assert.Equal(playerPile - raise, Table.Number("PlayerPile"));
         Assert.Equal(150 + 2 * raise, Table.Number("CurrentTotalBet"));
-        Assert.Equal(3, Table.Shown("CommunityCards").Split(' ').Length);
+        Assert.Equal(4, Table.Shown("CommunityCards").Split(' ').Length);
+        Assert.Equal("The Turn", Table.Shown("StageText"));
     }
 
     [Fact]
