@@ -1,13 +1,10 @@
-// Stand-in for Unity ML-Agents' sensors (Unity.MLAgents.Sensors), not its code: the observations an
-// agent collects before each decision, kept in order as floats.
-using System.Collections.Generic;
-
+// Stand-in for Unity ML-Agents' sensors (Unity.MLAgents.Sensors), not its code: what an agent
+// observes before each decision. The stand-in's policy picks at random, so it reads none of them.
 namespace Unity.MLAgents.Sensors
 {
     public class VectorSensor
     {
-        internal readonly List<float> observations = new List<float>();
-        public void AddObservation(bool observation) => observations.Add(observation ? 1 : 0);
-        public void AddObservation(float observation) => observations.Add(observation);
+        public void AddObservation(bool observation) { }
+        public void AddObservation(float observation) { }
     }
 }
