@@ -140,6 +140,7 @@ public class GameController : MonoBehaviour {
 
     public void Fold(){
         hitButton.interactable = false;
+        CheckOrCallButton.interactable = false;
         foldButton.interactable = false;
         raiseButton.interactable = false;
         playAgainButton.interactable = true;
@@ -166,6 +167,7 @@ public class GameController : MonoBehaviour {
         raiseButton.interactable = true;
         opponentCardContent.Clear();
         cardContent.Clear();
+        cardContentToggle.Clear();
         playerHandValue.Clear();
         opponentHandValue.Clear();
         communityCards.GetComponent<DrawDeck>().Clear();
@@ -599,12 +601,12 @@ public class GameController : MonoBehaviour {
                     break;
                     case 3: //full house
                         handValue=8;
-                        // A count of 3 here means a full house, which needs a triple plus a pair.
-                        // Otherwise the three increments came from four of a kind, and hand value
-                        // 8 stays.
+                        // A count of 3 here means a full house when a triple stands beside a pair
+                        // or a second triple, four of a kind when four cards match (hand value 8
+                        // stays), and two pair when it came from three pairs.
                         Dictionary<int,int> cardPairings=summedList.GroupBy(x=>x).ToDictionary(g=>g.Key,g=>g.Count());
                         if (cardPairings.ContainsValue(3) 
-                            && cardPairings.ContainsValue(2))
+                            && !cardPairings.ContainsValue(4))
                         {
                             handValue=7; //three of a kind and a pair
 
@@ -616,6 +618,13 @@ public class GameController : MonoBehaviour {
                                     bestCombination=x.Key;
                                 }
                             }
+                            // With two triples the lower one stands as the pair.
+                            if (cardPairings.Count(x=>x.Value==3)>1){
+                                bestCombination=cardPairings.First(x=>x.Value==3).Key;
+                            }
+                        }
+                        else if (!cardPairings.ContainsValue(4)){
+                            handValue=3; //three pairs: the highest two make two pair
                         }
                         else{ //If only have 4 paired, need to ignore the only available three of a kind
                             int brokenHighCard=summedList.GroupBy(x=>x).Where(g=>g.Count()>1).Select(x=>x.Key).Last();
@@ -638,6 +647,7 @@ public class GameController : MonoBehaviour {
                 else {
                     if (straight<4){
                     straight=0;}
+                    else break; //a later run must not raise the straight's high card
                 }
             }
             // A straight overrides any pair ranking already set, including a full house or four of
@@ -648,12 +658,12 @@ public class GameController : MonoBehaviour {
                 highCard=straightList.Last();
             }
 
-        // Five or more cards of one suit make a flush (6). If a straight was also found it becomes
-        // 9, even when the straight is not in that suit. The suited cards' top five values fill
-        // the tie-breakers.
+        // Five or more cards of one suit make a flush (6). It becomes 9 when five of the suited
+        // cards run in a straight, an ace also counting as 1. The suited cards' top five values
+        // fill the tie-breakers.
         if (cardsClub.Count()>4 || cardsHeart.Count()>4 || cardsDiamond.Count()>4 || cardsSpade.Count()>4){
-            
-            if (handValue!=5){
+            List<int> suited=new List<List<int>>{cardsClub,cardsHeart,cardsDiamond,cardsSpade}.First(x=>x.Count()>4);
+            if (handValue!=5 || !suited.Append(1).Any(v=>Enumerable.Range(v,5).All(x=>suited.Contains(x==1 ? 14 : x)))){
                 handValue=6;
             }
             else {handValue=9;}
@@ -697,19 +707,36 @@ public class GameController : MonoBehaviour {
                 thirdBestCombination=cardsSpade[cardsSpade.Count()-4];
                 skip=cardsSpade[cardsSpade.Count()-5];
             }
-            // Ranks 10 whenever a flush exists and 10 through A all appear among the cards,
-            // whatever their suits.
-            if ( summedList.Contains(14)
-                && summedList.Contains(10) 
-                && summedList.Contains(11) 
-                && summedList.Contains(12) 
-                && summedList.Contains(13) )
+            // Ranks 10 when 10 through A all stand in the flush's suit.
+            if ( suited.Contains(14)
+                && suited.Contains(10) 
+                && suited.Contains(11) 
+                && suited.Contains(12) 
+                && suited.Contains(13) )
             {
                 handValue=10;
             }
         }
 
       
+
+        // A pair, two pair or three of a kind breaks ties on the highest other cards, as many as
+        // fill five: three for a pair, the lower pair and one for two pair, two for three of a kind.
+        if (handValue>1 && handValue<5){
+            List<int> kickers=reverseDistinctList.Where(x=>x>1 && x!=highCard).Reverse().ToList();
+            if (handValue==3){
+                bestCombination=kickers.First(x=>summedList.Count(y=>y==x)>1);
+                kickers.Remove(bestCombination);
+                nextBestCombination=kickers.ElementAtOrDefault(0);
+            }
+            else {
+                bestCombination=kickers.ElementAtOrDefault(0);
+                nextBestCombination=kickers.ElementAtOrDefault(1);
+                if (handValue==2){
+                    thirdBestCombination=kickers.ElementAtOrDefault(2);
+                }
+            }
+        }
 
         // High card case. With two hole cards only, indexes -2 reach the second card, and the
         // extra guard stops indexing past the start. With an ace, the extra 1 makes the list

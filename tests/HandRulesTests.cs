@@ -15,6 +15,11 @@ public class HandRulesTests
     [InlineData("AH 7H", "9S 4D", "9H 9D 4H 2H JC", "Flush", "Full House", Lose)]
     [InlineData("8S 2D", "KD KH", "8C 8D 8H 3S 3C", "Four of a Kind", "Full House", Win)]
     [InlineData("2D 3H", "2S 3C", "5C 6D 7H 8S 9C", "Straight", "Straight", Tie)]
+    [InlineData("AH 3D", "KH 6D", "QC QD 7H 4S 2C", "Pair", "Pair", Win)]
+    [InlineData("2D KH", "AD 7H", "5C 5D 9H 9S 2C", "Two Pair", "Two Pair", Lose)]
+    [InlineData("9D 5H", "9S 4C", "9C 9H 5C 5D 4S", "Full House", "Full House", Tie)]
+    [InlineData("5H 9C", "AH 3C", "6H 7H 8D 2H KH", "Flush", "Flush", Lose)]
+    [InlineData("AD KH", "AH 3C", "QH JH 0C 2H 5H", "Flush", "Flush", Lose)]
     public void ShowdownRanksTheHands(string player, string hiram, string board, string playerHand, string hiramHand, string outcome)
     {
         Table.StartHand(player, hiram, board);
