@@ -501,8 +501,7 @@ public class GameController : MonoBehaviour {
     /// <summary>
     /// Scores a hand of card codes into six ints: rank (1 high card to 10 royal flush), then
     /// tie-breakers in falling importance. Each code's first character is the card value ("0" for
-    /// ten, then J, Q, K, A) and the rest is the suit letter. The variable names are swapped:
-    /// strSuit holds the value character and strNumber holds the suit.
+    /// ten, then J, Q, K, A) and the rest is the suit letter.
     /// </summary>
     List<int> HandEvaluation(List<string> hand){ //Receives a list of card codes, each holding the value of the card and its suit
         int handValue=0;
@@ -520,39 +519,39 @@ public class GameController : MonoBehaviour {
         int thirdBestCombination=0;
         List<int> finalHandValue=new List<int>();
         List<int> summedList = new List<int>();
-        List<int> reverseDistinctList = new List<int>();
+        List<int> distinctList = new List<int>();
         List<int> straightList = new List<int>();
 
 
         foreach (var x in hand){
-            string strNumber=x.Substring(1);
-            string strSuit=x.Substring(0,1);
-            switch (strSuit){
+            string strSuit=x.Substring(1);
+            string strNumber=x.Substring(0,1);
+            switch (strNumber){
                 case "0":
-                    strSuit="10";
+                    strNumber="10";
                 break;
                 case "J":
-                    strSuit="11";
+                    strNumber="11";
                 break;
                 case "Q":
-                    strSuit="12";
+                    strNumber="12";
                 break;
                 case "K":
-                    strSuit="13";
+                    strNumber="13";
                 break;
                 case "A":
-                    strSuit="14";
+                    strNumber="14";
                 break;
             }
             
             // int.Parse throws on any value character not mapped above, so codes must use a digit
             // 2-9 or 0, J, Q, K, A.
-            int cardValue=int.Parse(strSuit);
+            int cardValue=int.Parse(strNumber);
             summedList.Add(cardValue);
         
             // A suit letter other than C, D, H or S still counts toward pairs and straights but
             // never toward a flush.
-            switch (strNumber){
+            switch (strSuit){
                 case "C":
                     cardsClub.Add(cardValue);
                 break;
@@ -575,9 +574,8 @@ public class GameController : MonoBehaviour {
         }
 
         summedList.Sort();
-        // Despite its name, this list is ascending and distinct, and it is the input to the
-        // straight scan below.
-        reverseDistinctList=summedList.Distinct().ToList();
+        // This list is ascending and distinct, and it is the input to the straight scan below.
+        distinctList=summedList.Distinct().ToList();
 
         // Pair: works
             for (int k=0;k<summedList.Count()-1;k++){
@@ -628,9 +626,9 @@ public class GameController : MonoBehaviour {
                         }
                         else{ //If only have 4 paired, need to ignore the only available three of a kind
                             int brokenHighCard=summedList.GroupBy(x=>x).Where(g=>g.Count()>1).Select(x=>x.Key).Last();
-                            reverseDistinctList=summedList.Distinct().ToList();
-                            reverseDistinctList.Remove(brokenHighCard);
-                            highCard=reverseDistinctList.Last();
+                            distinctList=summedList.Distinct().ToList();
+                            distinctList.Remove(brokenHighCard);
+                            highCard=distinctList.Last();
                         }
                         
                     break;
@@ -639,10 +637,10 @@ public class GameController : MonoBehaviour {
 
 
         // Straight (>=4): works
-            for (int k=0;k<reverseDistinctList.Count()-1;k++){ 
-                if (reverseDistinctList[k+1]==reverseDistinctList[k]+1){
+            for (int k=0;k<distinctList.Count()-1;k++){ 
+                if (distinctList[k+1]==distinctList[k]+1){
                     straight+=1;
-                    straightList.Add(reverseDistinctList[k]);
+                    straightList.Add(distinctList[k]);
                 }
                 else {
                     if (straight<4){
@@ -723,7 +721,7 @@ public class GameController : MonoBehaviour {
         // A pair, two pair or three of a kind breaks ties on the highest other cards, as many as
         // fill five: three for a pair, the lower pair and one for two pair, two for three of a kind.
         if (handValue>1 && handValue<5){
-            List<int> kickers=reverseDistinctList.Where(x=>x>1 && x!=highCard).Reverse().ToList();
+            List<int> kickers=distinctList.Where(x=>x>1 && x!=highCard).Reverse().ToList();
             if (handValue==3){
                 bestCombination=kickers.First(x=>summedList.Count(y=>y==x)>1);
                 kickers.Remove(bestCombination);
